@@ -256,5 +256,13 @@ namespace UnitTests
             fields[1].Name.Should().Be("B");
             fields[2].Name.Should().Be("C");
         }
+
+        [TestMethod]
+        public void ParseTest()
+        {
+            // The header's "c" is the alias of TheCField, and the blank line gives no object.
+            var rows = Parse<WithAlias>("a,b,c\n1,2,3\n\n4,5,6", ",");
+            rows.Select(r => r.A + r.B + r.TheCField).Should().Equal("123", "456");
+        }
     }
 }
